@@ -89,8 +89,8 @@ public static class Program {
 
     public static string Screen() {
         var screen = new StringBuilder($"--- scene {SceneManager.GetActiveScene().buildIndex}\n");
-        var ui = UIManager.instance;
         if (SceneManager.GetActiveScene().buildIndex == 1) {
+            var ui = UIManager.instance;
             var map = GameObject.Find("Map");
             screen.Append($"health {ui.healthSlider.value:0.##}/{ui.healthSlider.maxValue:0.##}, crosshair {ui.crosshairImage.sprite?.name}\n");
             screen.Append($"pickup: {ui.pickupDescription.text}\ndebug: {ui.debug.text}\n");

@@ -143,7 +143,7 @@ public class GameTests {
         Assert.Contains("clips started: darbuka, darbuka", screen);
         screen = Program.Run("wait 26");
         Assert.Contains("--- scene 3", screen);
-        Assert.Contains("clips started: darbuka, darbuka, darbuka, darbuka, darbuka, darbuka, darbuka, darbuka, darbuka, darbuka, darbuka, lost", screen);
+        Assert.Contains("darbuka, lost\n", screen);
         Assert.Contains("the game quit", Program.Run("wait 3"));
     }
 

@@ -80,6 +80,7 @@ namespace UnityEngine {
                     }
                 }
             }
+            // Exits go first, so that a step from one trigger straight into another ends inside the new one.
             foreach (var pair in touching.Except(now)) Tell(pair, "OnTriggerExit");
             foreach (var pair in now) {
                 if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter");
