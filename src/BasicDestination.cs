@@ -31,11 +31,11 @@ public class BasicDestination : MonoBehaviour, ICollectibleDestination {
 
 	/// <summary>
 	/// Matches only the exact crate object that was requested, not just a crate with the same name.
-	/// With no request set, nothing is accepted.
+	/// With no request set, or with nothing held, nothing is accepted.
 	/// </summary>
 	public bool Accept(ICollectible collectible) {
 		print($"Collectible = {collectible} myCol = {myCollectible}");
-		if (myCollectible == null) {
+		if (myCollectible == null || collectible == null) {
 			return false;
 		}
 		else {

@@ -81,12 +81,13 @@ public class CollectionManager : MonoBehaviour {
     }
 
     public void CreateNewQuest() {
-        // The previous pair is removed before a new one is picked, so it can't come up again. On
-        // the first call both are null and nothing is removed.
+        // The previous pair is removed before a new one is picked, so it can't come up again, and
+        // its survivor's request is withdrawn. On the first call both are null and nothing is removed.
         if (col != null) {
             collectibles.Remove(col);
         }
         if (colDest != null) {
+            colDest.CreateRequest(null);
             destinations.Remove(colDest);
         }
         // Example: three crates and five survivors allow at most three quests before the win.

@@ -5,7 +5,7 @@ public class Compass : MonoBehaviour {
 	public Transform handles;
 
 	void Start() {
-		north = GameObject.Find("NORTH").transform;
+		north = GameObject.Find("NORTH")?.transform;
 		if (north == null) {
 			Debug.LogWarning("NO NORTH FOUND!!!");
 			return;

@@ -11,6 +11,7 @@ public class GameManager : MonoBehaviour {
     public float healthDrainPerSecond = 1.0f;
     private float hp;
     private int score;
+    private bool warningOn;
 
     public AudioSource source;
     public AudioClip success;
@@ -26,26 +27,28 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs every frame. At 25 health or below the warning sound keeps restarting, and above that
-    /// the source is stopped.
+    /// Runs every frame. At 25 health or below the warning sound keeps restarting, and once health
+    /// rises above that the source is stopped.
     /// </summary>
     void Update() {
         if (hp <= 0) {
             EndGame(false);
         }
         if (hp <= 25) {
+            warningOn = true;
             Play("darbuka");
         }
-        else {
+        else if (warningOn) {
+            warningOn = false;
             Play(string.Empty);
         }
     }
 
     public void RechargeHealth() {
         if (hp <= maxHealth) {
-            // Each call adds 1.25 times the drain, and a campfire calls this once per physics
-            // step. Example: a drain of 1 gives 1.25 per step.
-            hp += healthDrainPerSecond * 1.25f;
+            // Each call adds 1.25 times the drain, up to maxHealth, and a campfire calls this once
+            // per physics step. Example: a drain of 1 gives 1.25 per step.
+            hp = System.Math.Min(hp + healthDrainPerSecond * 1.25f, maxHealth);
         }
 
         UIManager.instance.UpdateHealth(hp);

@@ -21,11 +21,12 @@ public class IntroManager : MonoBehaviour {
 
 	/// <summary>
 	/// Waits for a player, then for the clip to prepare, then for playback to end. A negative
-	/// sceneBuildNumNext quits, and any other value loads build index 1.
+	/// sceneBuildNumNext quits, and any other value loads that build index.
 	/// </summary>
 	IEnumerator PlayMovie(VideoClip clip) {
 		yield return new WaitWhile(() => vPlayer == null);
 		vPlayer.clip = clip;
+		vPlayer.Prepare();
 		yield return new WaitUntil(() => vPlayer.isPrepared);
 		vPlayer.Play();
 		yield return new WaitWhile(() => vPlayer.isPlaying);
@@ -34,7 +35,7 @@ public class IntroManager : MonoBehaviour {
 
 		}
 		else {
-			SceneManager.LoadScene(1);
+			SceneManager.LoadScene(sceneBuildNumNext);
 		}
 	}
 }

@@ -39,6 +39,9 @@ public class GameTests {
         Assert.Contains("--- scene 0", screen);
         Assert.Contains("clips started: intro", screen);
         Assert.Contains("--- scene 1", Program.Run("wait 0.2"));
+        Program.Start(7);
+        All<IntroManager>()[0].sceneBuildNumNext = 2;
+        Assert.Contains("--- scene 2", Program.Run("wait 3.1"));
     }
 
     [Fact]
@@ -109,12 +112,18 @@ public class GameTests {
         Go(survivor);
         var screen = Program.Run("press E");
         Assert.Contains("clips started: success", screen);
+        Assert.True(GameManager.instance.source.isPlaying);
         Assert.NotSame(crate, Quest.col);
         Assert.Null(Held);
         Assert.True(survivor.isServed);
         Assert.False(survivor.mapIcon.enabled);
         Assert.False(survivor.gameObject.GetComponentInChildren<SpriteRenderer>().enabled);
         Assert.Contains($"debug: Give {Quest.col.CollectibleName} to {Quest.colDest.CollectibleName}\n", screen);
+        var next = Quest.col;
+        Take(crate);
+        Go(survivor);
+        Program.Run("press E");
+        Assert.Same(next, Quest.col);
     }
 
     [Fact]
@@ -255,5 +264,6 @@ public class GameTests {
         Assert.False(OtherSurvivor().Accept(crate));
         Assert.True(Quest.colDest.Accept(crate));
         Assert.False(Quest.colDest.Accept(twin));
+        Assert.False(Quest.colDest.Accept(null));
     }
 }

@@ -101,9 +101,15 @@ namespace UnityEngine.Video {
     public class VideoPlayer : Component {
         public VideoClip clip;
         double end;
+        bool prepared;
 
-        public bool isPrepared => clip != null;
+        /// <summary>A player that is not asked to prepare never gets ready.</summary>
+        public bool isPrepared => prepared && clip != null;
         public bool isPlaying => Time.now < end;
+
+        public void Prepare() {
+            prepared = true;
+        }
 
         public void Play() {
             Engine.clipsStarted.Add(clip.name);

@@ -168,8 +168,9 @@ namespace UnityEngine {
 
         static float Degrees(double angle) => (float)((angle % 360 + 360) % 360);
 
-        /// <summary>Turns the forward (z) axis at the target, with no roll.</summary>
+        /// <summary>Turns the forward (z) axis at the target, with no roll; with no target, nothing turns.</summary>
         public void LookAt(Transform target, Vector3 worldUp) {
+            if (target == null) return;
             var d = target.position - position;
             localEulerAngles = new Vector3(
                 Degrees(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI),
