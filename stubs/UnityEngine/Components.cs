@@ -97,13 +97,12 @@ namespace UnityEngine.Video {
         public float length;
     }
 
-    /// <summary>Prepared once a clip is set; plays for the clip's length.</summary>
+    /// <summary>Prepared only once asked to, with a clip set; plays for the clip's length.</summary>
     public class VideoPlayer : Component {
         public VideoClip clip;
         double end;
         bool prepared;
 
-        /// <summary>A player that is not asked to prepare never gets ready.</summary>
         public bool isPrepared => prepared && clip != null;
         public bool isPlaying => Time.now < end;
 
