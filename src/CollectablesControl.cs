@@ -107,8 +107,7 @@ public class CollectablesControl : MonoBehaviour {
             }
             else if (col is ICollectibleDestination) {
                 print("is dest");
-                var isAccepted = (col as ICollectibleDestination).Accept(inventory);
-                if (isAccepted) {
+                if ((col as ICollectibleDestination).Accept(inventory)) {
                     print("dest accepted");
                     // This call adds to the score and starts the next quest before the held crate
                     // is cleared and this survivor is marked served.

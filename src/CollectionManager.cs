@@ -26,9 +26,7 @@ public class CollectionManager : MonoBehaviour {
 
     ICollectibleDestination CreateRandomCollectibeDestination(ICollectible request) {
         int rand = Random.Range(0, destinations.Count);
-        ICollectibleDestination dest = destinations[rand];
-
-        return dest;
+        return destinations[rand];
     }
 
     ICollectible CreateRandomCollectible() {

@@ -19,7 +19,7 @@ public class Compass : MonoBehaviour {
 		
 		// Keeps only the negated yaw from LookAt, so the handles turn flat around the vertical
 		// axis.
-		handles.transform.localEulerAngles = new Vector3(
+		handles.localEulerAngles = new Vector3(
 			0,
 			-handles.localEulerAngles.y,
 			0);
