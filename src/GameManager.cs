@@ -79,18 +79,18 @@ public class GameManager : MonoBehaviour {
         SceneManager.LoadScene(gameWon ? 2 : 3);
     }
 
-    internal void Play(string v) {
-        if (v == string.Empty) {
+    internal void Play(string clipName) {
+        if (clipName == string.Empty) {
             source.Stop();
         }
         // While any sound is playing, no new one starts.
         if (source.isPlaying) {
             return;
         }
-        if (v == "success") {
+        if (clipName == "success") {
             source.PlayOneShot(success);
         }
-        else if (v == "darbuka") {
+        else if (clipName == "darbuka") {
             source.PlayOneShot(darbuka);
         }
     }
