@@ -6,7 +6,7 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Plays the program's scenes through its typed commands, one test a job first.</summary>
+/// <summary>Plays the program's scenes through its typed commands.</summary>
 public class GameTests {
     static CollectionManager Quest => CollectionManager.instance;
     static ICollectible Held => All<CollectablesControl>()[0].inventory;
