@@ -19,7 +19,7 @@ namespace UnityEngine {
 
         internal static List<GameObject> Active() => objects.Where(g => g.activeInHierarchy).ToList();
 
-        static List<MonoBehaviour> Behaviours() => Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         /// <summary>Calls the script's own method of that name, with or without its argument.</summary>
         static void Send(MonoBehaviour script, string message, object argument = null) {
@@ -70,10 +70,10 @@ namespace UnityEngine {
 
         /// <summary>Plain overlap physics between the sphere colliders of active objects.</summary>
         static void Triggers() {
-            var colliders = Active().SelectMany(g => g.components.OfType<SphereCollider>()).ToList();
+            var colliders = Object.FindObjectsOfType<SphereCollider>();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < colliders.Count; i++) {
-                for (int j = i + 1; j < colliders.Count; j++) {
+            for (int i = 0; i < colliders.Length; i++) {
+                for (int j = i + 1; j < colliders.Length; j++) {
                     var d = colliders[i].transform.position - colliders[j].transform.position;
                     if (Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z) < colliders[i].radius + colliders[j].radius) {
                         now.Add((colliders[i], colliders[j]));
